@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlatformDefineInfo {
+
+    public const string GAME_VERSION = "1.6";
+
+}

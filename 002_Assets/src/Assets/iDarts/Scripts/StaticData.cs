@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class StaticData : MonoBehaviour {
+	public static Color baggerFontColor	= new Color(255,255,255);
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class MatchPositionAndDirection : MonoBehaviour {
+
+	public Transform targetTransform;
+	public Rigidbody directionBody;
+	
+	private Transform thisTransform;
+	private Vector3 startPos;
+	private Vector3 setPosVect;
+	
+	void Start () {
+		thisTransform = transform;
+		startPos = thisTransform.position;
+	}
+	
+	void LateUpdate () {
+		thisTransform.position = targetTransform.position;
+		thisTransform.Rotate ( directionBody.velocity.normalized );
+	}
+	public void ResetGame ( bool newFrame ) {
+		Vector3 setEuler = thisTransform.eulerAngles;
+		setEuler.y = 0;
+		setEuler.z = 0;
+		thisTransform.eulerAngles = setEuler;
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class BallControlTouch : BallControlBase {
+	
+	private Touch touch;
+    private RaycastHit hit;
+    private Ray ray;
+	
+	 void FixedUpdate () {
+		
+		if(Input.touchCount > 0){
+			touch = Input.GetTouch(0);
+			
+			if(touch.phase == TouchPhase.Began){
+				if(!touchDown){
+                    ray = Camera.main.ScreenPointToRay(touch.position);
+
+                    if (Physics.Raycast(ray, out hit, 100, layerMask_ball) && hit.transform.gameObject == Ball.instance.gameObject)
+                    {
+                        touchDown = true;
+                        Ball.instance.PickUpBall(true);
+						LaneController.instance.PickUpBall(true);
+                    }
+				}
+			}else if(touchDown){
+				
+				PushNewPosition(touch.position);
+				
+				if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){
+
+                    Ball.instance.PickUpBall(false);
+                    touchDown = false;
+				}
+				
+				if (touch.phase == TouchPhase.Moved){
+
+                    Ball.instance.UpdateBallPosition(touch.position);
+				}
+			}
+		}
+	}
+}
