@@ -31,6 +31,7 @@ public class AdController : MonoBehaviour {
 	}
 	
 	public static void ShowBannerAd() {
+		MoPubAndroid.hideBanner(false);
 	}
 
 	public static void HideBannerAd() {

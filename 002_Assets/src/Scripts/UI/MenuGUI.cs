@@ -1026,7 +1026,7 @@ public class MenuGUI : MonoBehaviour
 
 
         legalTextStyle.normal.textColor = ThemeManager.instance.themeFontColor[themeIndex];
-        if (ThemeManager.instance.themeColor[themeIndex] == BaseSO.COLOR_BLACK)
+        if (ThemeManager.instance.themeColor[themeIndex] == ThemeManager.ThemeColor.BLACK)
         {
             toggleStyle.onNormal.background = AssetImport.TheImages.toggleCheckedBlack;
             toggleStyle.normal.background = AssetImport.TheImages.toggleEmptyBlack;

@@ -92,4 +92,8 @@ public class ThemeManager : MonoBehaviour {
 		return gameCoins.score;
 	}
 	
+	public string GetCoinCountStr(){
+		return creditsStr;
+	}
+	
 }
