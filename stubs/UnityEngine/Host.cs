@@ -50,6 +50,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Next(Vector3.zero, false, false);
             GUI.color = Color.white;
+            Physics.Reset();
             PlayerPrefs.Open(null);
             Random.source = new System.Random(1);
 

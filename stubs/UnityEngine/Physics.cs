@@ -65,6 +65,8 @@ namespace UnityEngine
         const float SleepSpeed = 0.1f;
         static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 
+        internal static void Reset() => overlaps.Clear();
+
         static List<Collider> Colliders(List<GameObject> live) => live.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
         internal static void Step(List<GameObject> live)

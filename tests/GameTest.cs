@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Plays the game as the player does, from the start's scene, catching what it prints.
+public class GameTest : IDisposable
+{
+    protected readonly string prefsFile = Path.GetTempFileName();
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    public GameTest()
+    {
+        File.Delete(prefsFile);
+        Console.SetOut(output);
+        Player.Start(prefsFile);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        File.Delete(prefsFile);
+    }
+
+    protected void Restart()
+    {
+        Host.Quit();
+        Player.Start(prefsFile);
+    }
+
+    // All that the game printed since its first start.
+    protected string Printed => output.ToString();
+
+    // Runs the commands and returns what the game printed meanwhile.
+    protected string Run(params string[] lines)
+    {
+        int from = Printed.Length;
+        foreach (string line in lines) Player.Run(line);
+        return Printed.Substring(from);
+    }
+
+    protected static string Shown() => string.Join("\n", Host.Shown());
+}
