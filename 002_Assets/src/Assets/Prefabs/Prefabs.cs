@@ -13,6 +13,7 @@ public class Prefabs
         Host.RegisterAsset(Sound("Sound New Round", "new round", 0.5f));
         Host.RegisterAsset(Art("Background Paper", 512, 512));
         Host.RegisterAsset(Art("Background Chalkboard", 512, 512));
+        Alley.Register();
     }
 
     public static GameObject Make(string name, Transform parent, Vector3 position)

@@ -19,10 +19,10 @@ public class GameScene
         root.AddComponent<RootGameObject>();
 
         // The main camera looks down the lane (along -x) from behind the ball.
-        Vector3 cameraStart = new Vector3(4.0f, 1.6f, 0);
+        Vector3 cameraStart = new Vector3(4.2f, 1.3f, 0);
         GameObject cameraObj = Prefabs.Make("Main Camera", root.transform, cameraStart);
         cameraObj.tag = "MainCamera";
-        cameraObj.transform.rotation = Quaternion.Euler(12, -90, 0);
+        cameraObj.transform.rotation = Quaternion.Euler(15, -90, 0);
         cameraObj.AddComponent<Camera>();
         cameraObj.AddComponent<BallFollowCamera>();
         Prefabs.Box(cameraObj, new Vector3(0.2f, 0.2f, 0.2f), false);
