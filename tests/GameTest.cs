@@ -40,4 +40,15 @@ public class GameTest : IDisposable
     }
 
     protected static string Shown() => string.Join("\n", Host.Shown());
+
+    // Runs frames until the screen shows the text, for at most the given seconds.
+    protected static bool WaitFor(string text, float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.02f)
+        {
+            Player.Run("wait 0.02");
+            if (Shown().Contains(text)) return true;
+        }
+        return false;
+    }
 }
