@@ -85,6 +85,7 @@ public class BowlingTests : GameTest
         Assert.Contains("Toolbar (0,334,320,26) Local | [Stats]", Shown());
         Assert.Contains("Button (60,160,200,50) \"Play Again\"", Shown());
         Assert.Contains("Flurry event GamesPlayed", Printed);
+        Assert.Contains("Flurry event Strikes", Printed);
         Assert.Contains("Flurry event Spares", Printed);
 
         Restart();

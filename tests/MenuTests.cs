@@ -108,14 +108,17 @@ public class MenuTests : GameTest
         Assert.Contains("options white", Shown());
         Assert.Equal("Background Chalkboard", MenuGUI.instance.backgroundRenderer.sharedMaterial.mainTexture.name);
 
+        Run(THEME_PAPER, "wait 0.1");
+        Assert.Contains("options black", Shown());
+        Assert.Equal("Background Paper", MenuGUI.instance.backgroundRenderer.sharedMaterial.mainTexture.name);
+        Run(THEME_CHALKBOARD, "wait 0.1");
+        Assert.Contains("options white", Shown());
+
         Restart();
         Assert.DoesNotContain("theme lock", Shown());
         Assert.Contains("options white", Shown());
         Assert.Contains("\"You have 1 coin.", Shown());
-
-        Run(THEME_PAPER, "wait 0.1");
-        Assert.Contains("options black", Shown());
-        Assert.Equal("Background Paper", MenuGUI.instance.backgroundRenderer.sharedMaterial.mainTexture.name);
+        Assert.Contains("Flurry event ThemePlayed1", Run("click 160 185", "wait 0.1"));
     }
 
     [Fact]

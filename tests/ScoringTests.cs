@@ -68,6 +68,8 @@ public class ScoringTests : GameTest
         Assert.Contains("Renderer Message Six Pack", seen);
         Assert.Contains("Label (0,240,320,80) \"4\"", seen);
         Assert.Contains("Renderer Message Perfect", seen);
+        Assert.Contains("Flurry event Turkeys", Printed);
+        Assert.Contains("Flurry event SixPacks", Printed);
         Assert.Contains("Flurry event PerfectGames", Printed);
         Assert.Contains("Label (0,104,320,32) \"300\"", seen);
         Assert.Equal(1, GameStats.GetStat(GameStats.STAT_PERFECT));
