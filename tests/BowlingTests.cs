@@ -87,6 +87,11 @@ public class BowlingTests : GameTest
         Assert.Contains("Flurry event GamesPlayed", Printed);
         Assert.Contains("Flurry event Strikes", Printed);
         Assert.Contains("Flurry event Spares", Printed);
+        Assert.Contains("Sound win", Printed);
+
+        Run(PLAY, "wait 0.1");
+        Assert.Contains("\"Pick up the ball\"", Shown());
+        Assert.Equal(-1, ScoreManagerClassic.instance.GetScore(0, 0));
 
         Restart();
         Assert.Contains("\"You have 1 coin.", Shown());

@@ -12,7 +12,6 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
         public bool isTrigger;
-        public bool enabled = true;
 
         public Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
     }
@@ -67,7 +66,7 @@ namespace UnityEngine
 
         internal static void Reset() => overlaps.Clear();
 
-        static List<Collider> Colliders(List<GameObject> live) => live.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+        static List<Collider> Colliders(List<GameObject> live) => live.SelectMany(g => g.components.OfType<Collider>()).ToList();
 
         internal static void Step(List<GameObject> live)
         {

@@ -170,10 +170,10 @@ namespace UnityEngine
     public class WWW
     {
         readonly int startFrame = Host.frame;
+        readonly string url;
 
         public WWW(string url) { this.url = url; }
 
-        public string url { get; }
         public bool isDone => Host.frame > startFrame;
         public Texture2D texture => new Texture2D(64, 64) { name = url };
     }

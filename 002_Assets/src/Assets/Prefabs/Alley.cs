@@ -25,15 +25,6 @@ public class Alley
         return Prefabs.Make(name, alley, new Vector3(x, y, z));
     }
 
-    static AudioSource Sound(GameObject obj, string clip, float length)
-    {
-        AudioSource source = obj.AddComponent<AudioSource>();
-        source.clip = new AudioClip();
-        source.clip.name = clip;
-        source.clip.length = length;
-        return source;
-    }
-
     static GameObject Trigger(string name, Transform alley, Vector3 from, Vector3 to)
     {
         GameObject obj = Part(name, alley, (from.x + to.x) / 2, (from.y + to.y) / 2, (from.z + to.z) / 2);
@@ -44,7 +35,7 @@ public class Alley
     static GameObject Pin()
     {
         GameObject scribble = Prefab("Pin Scribble");
-        Sound(scribble, "scribble", 0.3f);
+        Prefabs.Audio(scribble, "scribble", 0.3f);
         scribble.AddComponent<PinScribble>();
         scribble.AddComponent<SoundFXPrefab>();
         Host.RegisterAsset(scribble);
@@ -55,7 +46,7 @@ public class Alley
         Rigidbody body = pinObj.AddComponent<Rigidbody>();
         body.mass = 1.5f;
         body.drag = 3;
-        Sound(pinObj, "pin", 0.3f);
+        Prefabs.Audio(pinObj, "pin", 0.3f);
         pinObj.AddComponent<Pin>().scribbleMeOut = scribble;
         return pinObj;
     }
@@ -92,7 +83,7 @@ public class Alley
         Rigidbody ballBody = ballObj.AddComponent<Rigidbody>();
         ballBody.mass = 20;
         ballBody.drag = 0.1f;
-        Sound(ballObj, "roll", 2);
+        Prefabs.Audio(ballObj, "roll", 2);
         Ball ball = ballObj.AddComponent<Ball>();
         ball.ballRenderer = Prefabs.Show(ballObj);
         ball.ballOutlineRenderer = Prefabs.Show(Part("Ball Outline", ball.transform, 1.8f, 0.11f, 0));

@@ -47,13 +47,19 @@ public class Prefabs
         return box;
     }
 
-    static GameObject Sound(string name, string clip, float length)
+    public static AudioSource Audio(GameObject obj, string clip, float length)
     {
-        GameObject sound = new GameObject(name);
-        AudioSource source = sound.AddComponent<AudioSource>();
+        AudioSource source = obj.AddComponent<AudioSource>();
         source.clip = new AudioClip();
         source.clip.name = clip;
         source.clip.length = length;
+        return source;
+    }
+
+    static GameObject Sound(string name, string clip, float length)
+    {
+        GameObject sound = new GameObject(name);
+        Audio(sound, clip, length);
         sound.AddComponent<SoundFXPrefab>();
         return sound;
     }
