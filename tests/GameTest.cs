@@ -41,6 +41,13 @@ public class GameTest : IDisposable
 
     protected static string Shown() => string.Join("\n", Host.Shown());
 
+    protected static GRScoreInt Score(int value)
+    {
+        GRScoreInt score = new GRScoreInt();
+        score.score = value;
+        return score;
+    }
+
     // Runs frames until the screen shows the text, for at most the given seconds.
     protected static bool WaitFor(string text, float seconds)
     {

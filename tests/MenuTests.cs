@@ -84,9 +84,7 @@ public class MenuTests : GameTest
 
     void SaveCoins(int coins)
     {
-        GRScoreInt saved = new GRScoreInt();
-        saved.score = coins;
-        saved.Save(Prefs.GAME_COINS);
+        Score(coins).Save(Prefs.GAME_COINS);
         Restart();
     }
 

@@ -6,13 +6,6 @@ using Xunit;
 // The rules that the jobs rest on: saved scores, texts and the high score tables.
 public class RulesTests : GameTest
 {
-    static GRScoreInt Score(int value)
-    {
-        GRScoreInt score = new GRScoreInt();
-        score.score = value;
-        return score;
-    }
-
     [Fact]
     public void ScoreIsSavedUnderHashedKeysAndReadBack()
     {

@@ -19,11 +19,13 @@ public class ScoringTests : GameTest
         InGameGUI.instance.BallRolled();
         ScoreManagerClassic.instance.EndRoll();
         StringBuilder seen = new StringBuilder();
+        string shown;
         do
         {
             Player.Run("wait 0.02");
-            seen.AppendLine(Shown());
-        } while (!Host.Shown().Contains("Label (0,260,320,240) \"Pick up the ball\"") && !Shown().Contains("Your Score"));
+            shown = Shown();
+            seen.AppendLine(shown);
+        } while (!shown.Contains("Label (0,260,320,240) \"Pick up the ball\"") && !shown.Contains("Your Score"));
         return seen.ToString();
     }
 
