@@ -52,6 +52,16 @@ public class BowlingTests : GameTest
     }
 
     [Fact]
+    public void BallPutDownByTouchTurnsTheLaneBack()
+    {
+        GameObject control = BallControlBase.instance.gameObject;
+        Object.Destroy(BallControlBase.instance);
+        control.AddComponent<BallControlTouch>();
+        Run("wait 0.02", "swipe 160 324 160 324 20", "wait 0.1");
+        Assert.Same(LaneController.instance.texture1, LaneController.instance.switchMatObj1.renderer.material.mainTexture);
+    }
+
+    [Fact]
     public void GutterBallScoresNothing()
     {
         Run(GUTTER);

@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules that the jobs rest on: saved scores, texts and the high score tables.
+// The rules that the jobs rest on: saved scores, texts and the high score tables; friend images and game ads.
 public class RulesTests : GameTest
 {
     [Fact]
@@ -57,6 +57,35 @@ public class RulesTests : GameTest
         Assert.True(board.SubmitScore(Score(200)));
         Assert.Equal(1, board.GetScore().counter);
         Restart();
-        Assert.Equal(200, GRLeaderboard.GetLeaderboardByName(Prefs.LOCAL_LEADERBOARD).GetScore().score);
+        board = GRLeaderboard.GetLeaderboardByName(Prefs.LOCAL_LEADERBOARD);
+        Assert.Equal(200, board.GetScore().score);
+
+        GRLeaderboard reloaded = (GRLeaderboard)Object.Instantiate(board, Vector3.zero, Quaternion.identity);
+        Object.Destroy(board.gameObject);
+        Run("wait 0.02");
+        Assert.Same(reloaded, GRLeaderboard.GetLeaderboardByName(Prefs.LOCAL_LEADERBOARD));
+    }
+
+    [Fact]
+    public void FriendImagesAreDownloadedAgainAfterALogout()
+    {
+        BowlingFriendManager friends = new GameObject("Friends").AddComponent<BowlingFriendManager>();
+        const string url = "http://friends.example/ann.png";
+        friends.AddFriend("Ann", "1", url, 120, 1);
+        Run("wait 0.04");
+        friends.LogoutUser();
+        friends.AddFriend("Ann", "1", url, 120, 1);
+        Run("wait 0.04");
+        Assert.True(friends.GetImageForUrl(url));
+    }
+
+    [Fact]
+    public void TappedGameAdOpensItsLink()
+    {
+        TelriNexGameAd ad = new GameObject("Game Ad").AddComponent<TelriNexGameAd>();
+        ad.SetGameAd("http://ads.example/game.png", "http://ads.example/game");
+        Run("wait 1.2", "click 160 70");
+        ad.DrawAd();
+        Assert.Contains("OpenURL http://ads.example/game", Printed);
     }
 }

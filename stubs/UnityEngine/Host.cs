@@ -227,11 +227,7 @@ namespace UnityEngine
                 List<GameObject> all = root.Hierarchy();
                 foreach (GameObject g in all)
                     foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour m && m.live)
-                        {
-                            m.live = false;
-                            Call(m, "OnDisable");
-                        }
+                        if (c is MonoBehaviour m) Gone(m);
                 root.transform.parentTransform?.children.Remove(root.transform);
                 foreach (GameObject g in all)
                 {
@@ -243,16 +239,23 @@ namespace UnityEngine
             }
             else if (o is Component comp)
             {
-                if (comp is MonoBehaviour m && m.live)
-                {
-                    m.live = false;
-                    Call(m, "OnDisable");
-                }
+                if (comp is MonoBehaviour m) Gone(m);
                 comp.destroyed = true;
                 comp.gameObject.components.Remove(comp);
                 routines.RemoveAll(r => r.owner == comp);
             }
             else o.destroyed = true;
+        }
+
+        // OnDisable if it was live, then OnDestroy if it had awoken.
+        static void Gone(MonoBehaviour m)
+        {
+            if (m.live)
+            {
+                m.live = false;
+                Call(m, "OnDisable");
+            }
+            if (m.awoken) Call(m, "OnDestroy");
         }
 
         // Clones the whole hierarchy: public fields copied, references into it pointed at the clones.

@@ -6,7 +6,7 @@ public class BallControlTouch : BallControlBase {
     private RaycastHit hit;
     private Ray ray;
 	
-	 void FixedUpdate () {
+	 void Update () {
 		
 		if(Input.touchCount > 0){
 			touch = Input.GetTouch(0);
@@ -29,6 +29,7 @@ public class BallControlTouch : BallControlBase {
 				if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){
 
                     Ball.instance.PickUpBall(false);
+					LaneController.instance.PickUpBall(false);
                     touchDown = false;
 				}
 				

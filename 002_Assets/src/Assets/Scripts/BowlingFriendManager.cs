@@ -54,6 +54,8 @@ public class BowlingFriendManager : MonoBehaviour
                 Destroy(friendImage);
             }
         }
+
+        friendImageList.Clear();
     }
 
     private void CleanUpFriend(BowlingFriend friend)

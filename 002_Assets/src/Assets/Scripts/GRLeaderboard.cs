@@ -23,6 +23,11 @@ public class GRLeaderboard : MonoBehaviour
         LoadTable();
     }
 
+    void OnDestroy()
+    {
+        leaderboards.Remove(this);
+    }
+
     public GRScoreInt GetScore()    
     {       
         return localScore;

@@ -79,6 +79,7 @@ public class TelriNexGameAd : MonoBehaviour {
 			
 			if(GUI.Button (touchRect, string.Empty, string.Empty)) {
 				SBManager.instance.sb_flurryLogEvent (Prefs.FLURRY_GAME_AD_CLICK);
+				Application.OpenURL (href);
 				
 				string hash_current = GRHash.GetHash (PREF_PREFIX + imageurl);
 				PlayerPrefs.SetInt (hash_current, 1);
