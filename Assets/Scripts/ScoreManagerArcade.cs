@@ -123,7 +123,7 @@ public class ScoreManagerArcade : MonoBehaviour
             yield return StartCoroutine(MessageManager.instance.PlayMessage(strikeMessages[1], 1));
         }
         
-        ReloadLane(rollScore == 10 ? true : false);
+        ReloadLane(rollScore == 10);
     }
 
     void ReloadLane(bool strike)

@@ -176,7 +176,7 @@ public class ScoreManagerClassic : MonoBehaviour
             yield return StartCoroutine(MessageManager.instance.PlayMessage(MessageManager.IMAGE_SPARE, 0));
         }
         
-        ReloadLane(rollScore == 10 ? true : false);
+        ReloadLane(rollScore == 10);
     }
 
     void ReloadLane(bool strike)
@@ -241,7 +241,7 @@ public class ScoreManagerClassic : MonoBehaviour
         }
         else
         {
-            RootGameObject.instance.gameObject.BroadcastMessage("ResetGame", (newFrame || newPinSet) ? true : false);
+            RootGameObject.instance.gameObject.BroadcastMessage("ResetGame", newFrame || newPinSet);
         }
     }
 

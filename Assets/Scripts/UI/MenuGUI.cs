@@ -828,7 +828,7 @@ public class MenuGUI : MonoBehaviour
 
 						bool isLocked = ThemeManager.instance.IsThemeLocked (i);
                         int coins = ThemeManager.instance.themeCoinUnlockFree[i];
-                        bool coinsPurchased = ThemeManager.instance.GetCoinCount() >= coins ? true : false;
+                        bool coinsPurchased = ThemeManager.instance.GetCoinCount() >= coins;
 
 						if (isLocked) {
 							Rect lockedRect = new Rect (themeRect.x,

@@ -27,7 +27,7 @@ public class SoundManager : MonoBehaviour {
 	public static bool SoundFX(){
 		bool o = true;
 		if(PlayerPrefs.HasKey(PREF_SOUND_EFFECTS)){
-			o = PlayerPrefs.GetInt(PREF_SOUND_EFFECTS) == 1 ? true : false;
+			o = PlayerPrefs.GetInt(PREF_SOUND_EFFECTS) == 1;
 		}
 		return o;
 	}
@@ -39,7 +39,7 @@ public class SoundManager : MonoBehaviour {
 	public static bool GetMusic(){
 		bool o = true;
 		if(PlayerPrefs.HasKey(PREF_MUSIC)){
-			o = PlayerPrefs.GetInt(PREF_MUSIC) == 1 ? true : false;
+			o = PlayerPrefs.GetInt(PREF_MUSIC) == 1;
 		}
 		return o;
 	}

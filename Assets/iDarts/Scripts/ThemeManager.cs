@@ -63,7 +63,7 @@ public class ThemeManager : MonoBehaviour {
 	}
 	
 	public bool IsThemeLocked(int index){
-		return themeLocked[index].score == 0 ? false : true;
+		return themeLocked[index].score != 0;
 	}
 	
 	public void SetThemeIndex(int index){

@@ -43,7 +43,7 @@ public class GRScoreInt
         PlayerPrefs.SetInt(GRHash.GetHash (prefStr), _n);
 	PlayerPrefs.SetInt(GRHash.GetHash (prefStr + "count"), _counter);		
         PlayerPrefs.SetInt(GRHash.GetHash (prefStr + "key"), _key);
-        PlayerPrefs.SetInt(GRHash.GetHash (prefStr + "submit"), _submitted == true ? 1: 0);        
+        PlayerPrefs.SetInt(GRHash.GetHash (prefStr + "submit"), _submitted ? 1 : 0);        
     }
     
     public void Recover(string prefStr)
@@ -51,7 +51,7 @@ public class GRScoreInt
         _n = PlayerPrefs.GetInt(GRHash.GetHash (prefStr));
         _counter = PlayerPrefs.GetInt(GRHash.GetHash (prefStr + "count"));
         _key = PlayerPrefs.GetInt(GRHash.GetHash (prefStr + "key"));
-        _submitted = PlayerPrefs.GetInt(GRHash.GetHash (prefStr + "submit")) == 0 ? false : true;
+        _submitted = PlayerPrefs.GetInt(GRHash.GetHash (prefStr + "submit")) != 0;
     }
     
     public static GRScoreInt Get(string prefStr)
