@@ -62,8 +62,8 @@ public class AdController : MonoBehaviour {
 	
 	private static bool isTablet(){
 
-        float x = (float)Screen.width / Screen.dpi;
-        float y = (float)Screen.height / Screen.dpi;
+        float x = Screen.width / Screen.dpi;
+        float y = Screen.height / Screen.dpi;
         float screenInches = Mathf.Sqrt(x * x + y * y);
 
 		if(screenInches > 6.9f){

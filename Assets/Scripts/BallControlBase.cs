@@ -33,13 +33,13 @@ public class BallControlBase : MonoBehaviour {
 
         startTime = 0;
         endTime = Time.deltaTime * lastPositions.Count;
-        startPos = (Vector2)(Vector3)lastPositions[0];
-        endPos = (Vector2)(Vector3)lastPositions[lastPositions.Count - 1];
+        startPos = (Vector3)lastPositions[0];
+        endPos = (Vector3)lastPositions[lastPositions.Count - 1];
 
         float o = endPos.y - startPos.y;
         float a = endPos.x - startPos.x;
 
-        float angle = Mathf.Atan2(o, a) * 57.29578f - 90;
+        float angle = Mathf.Atan2(o, a) * Mathf.Rad2Deg - 90;
         float dist = Mathf.Sqrt(Mathf.Abs(o) * Mathf.Abs(o) + Mathf.Abs(a) * Mathf.Abs(a));
 
         float speed = dist / Mathf.Abs(endTime - startTime) * .6f;

@@ -54,7 +54,7 @@ public class BallCurveMouse : MonoBehaviour {
                 if (!touchDown)
                 {
                     touchDown = true;
-                    startPos = (Vector3)Input.mousePosition;
+                    startPos = Input.mousePosition;
                     curveTime = 0;
                 }
             }

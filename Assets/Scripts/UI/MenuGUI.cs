@@ -677,8 +677,7 @@ public class MenuGUI : MonoBehaviour
         int gamesCounterBoxWidthSpace = 5;
         if (scoreToolbarInt == TAB_LOCAL)
         {
-            float tmpX = Screen.width - whitBoxRect.width - 10;
-            whitBoxRect.x = tmpX;
+            whitBoxRect.x = Screen.width - whitBoxRect.width - 10;
             float scrollMaxDX = (LocalLeaderboard.TOP_COUNT + 1)*(whitBoxRect.width + 2) - Screen.width;
             whitBoxRect.x += localOffsetX;
 
