@@ -17,11 +17,11 @@ public class AdController : MonoBehaviour {
 	}
 
 	private static void InitAds(){
-		GameObject gameObject = new GameObject("MoPubEventListenerGR");
-		gameObject.AddComponent ("MoPubEventListenerGR");
+		GameObject eventListener = new GameObject("MoPubEventListenerGR");
+		eventListener.AddComponent ("MoPubEventListenerGR");
 
-		GameObject gameObject2 = new GameObject ("MoPubAndroidManager");
-		gameObject2.AddComponent ("MoPubAndroidManager");
+		GameObject androidManager = new GameObject ("MoPubAndroidManager");
+		androidManager.AddComponent ("MoPubAndroidManager");
 
 		if (isTablet ()) {
 			MoPubAndroid.createBanner("YOUR_MOPUB_TABLET_BANNER_AD_UNIT_ID", MoPubAdPlacement.TopCenter);

@@ -8,7 +8,7 @@ public class MenuGUI : MonoBehaviour
     public static MenuGUI instance;
     public static int AD_SPACE = 52;
     private GUIStyle buttonStyle;
-    private GUIStyle subButtonSytle;
+    private GUIStyle subButtonStyle;
     public GUIStyle orangeBoxStyle;
     public GUIStyle whiteBoxStyle;
     public GUIStyle localWhiteBoxStyle;
@@ -50,10 +50,10 @@ public class MenuGUI : MonoBehaviour
 
     private Rect orangeRect;
     private int orangeRectHeight = 190;
-    private Rect whitBoxRect;
+    private Rect whiteBoxRect;
     private int whiteBoxHeight = 105;
     private int whiteBoxWidth = 58;
-    private int whitBoxRectX = 10;
+    private int whiteBoxRectX = 10;
 
     private Rect friendToolbarRect;
 
@@ -186,7 +186,7 @@ public class MenuGUI : MonoBehaviour
         titleImage = AssetImport.TheImages.titleImage;
         noteImage = AssetImport.TheImages.noteImage;
         buttonStyle = AssetImport.TheImages.buttonStyle;
-        subButtonSytle = AssetImport.TheImages.subButtonStyle;
+        subButtonStyle = AssetImport.TheImages.subButtonStyle;
         BUTTON_WIDTH = AssetImport.TheImages.mainButtonWidth;
         BUTTON_HEIGHT = AssetImport.TheImages.mainButtonHeight;
         SUB_BUTTON_HEIGHT = AssetImport.TheImages.subButtonHeight;
@@ -249,7 +249,7 @@ public class MenuGUI : MonoBehaviour
 
         scoreToolbarMainStrings[TAB_LOCAL] = StringTable.Get(Strings.LOCAL);
         scoreToolbarMainStrings[TAB_STATS] = StringTable.Get(Strings.STATS);
-        scoreToolbarMainStrings[TAB_THEMES] = StringTable.Get(Strings.TAB_STATS);
+        scoreToolbarMainStrings[TAB_THEMES] = StringTable.Get(Strings.TAB_THEMES);
 
         gameModeToolbarStrings[GAME_MODE_CLASSIC] = StringTable.Get(Strings.GAME_MODE_CLASSIC);
         gameModeToolbarStrings[GAME_MODE_ARCADE] = StringTable.Get(Strings.GAME_MODE_ARCADE);
@@ -275,7 +275,7 @@ public class MenuGUI : MonoBehaviour
 
     public void SetOrientation()
     {
-        int startOfset = 70;
+        int startOffset = 70;
         if (AssetImport.IsIPad1)
         {
             if (Screen.width == 1024)
@@ -290,7 +290,7 @@ public class MenuGUI : MonoBehaviour
 
         if (AssetImport.IsHighRes)
         {
-            startOfset = 160;
+            startOffset = 160;
         }
         int startY = AD_SPACE + 15;
         int startMiddle = Screen.height / 2 - 80;
@@ -312,7 +312,7 @@ public class MenuGUI : MonoBehaviour
         button1Rect = new Rect(Screen.width / 2 - BUTTON_WIDTH / 2, startMiddle, BUTTON_WIDTH, BUTTON_HEIGHT);
         button2Rect = new Rect(Screen.width / 2 - BUTTON_WIDTH / 2, startSecond, BUTTON_WIDTH, BUTTON_HEIGHT);
         moreGamesRect = new Rect(Screen.width / 2 - ThemeManager.instance.themeMoreGameTexture[themeIndex].width / 2,
-            button1Rect.y + startOfset, ThemeManager.instance.themeMoreGameTexture[themeIndex].width,
+            button1Rect.y + startOffset, ThemeManager.instance.themeMoreGameTexture[themeIndex].width,
             ThemeManager.instance.themeMoreGameTexture[themeIndex].height);
 
         buttonSub1Rect = new Rect(Screen.width / 2 - BUTTON_WIDTH / 2, Screen.height / 3, BUTTON_WIDTH,
@@ -334,11 +334,11 @@ public class MenuGUI : MonoBehaviour
         legalTextRect = new Rect(20, (Screen.height - 20), Screen.width - 40, Screen.height);
 
         orangeRect = new Rect(0, Screen.height - orangeRectHeight, Screen.width, orangeRectHeight);
-        whitBoxRect = new Rect(whitBoxRectX, Screen.height - orangeRectHeight + 10, whiteBoxWidth, whiteBoxHeight);
+        whiteBoxRect = new Rect(whiteBoxRectX, Screen.height - orangeRectHeight + 10, whiteBoxWidth, whiteBoxHeight);
         friendToolbarRect = new Rect(0, Screen.height - orangeRectHeight - friendTabStyle.onNormal.background.height,
             Screen.width, friendTabStyle.onNormal.background.height);
 
-        facebookConnectRect = new Rect(whitBoxRectX, Screen.height - orangeRectHeight + 10, FACEBOOK_BOX_WIDTH,
+        facebookConnectRect = new Rect(whiteBoxRectX, Screen.height - orangeRectHeight + 10, FACEBOOK_BOX_WIDTH,
             whiteBoxHeight);
 
         facebookConnectButtonRect = new Rect(
@@ -353,7 +353,7 @@ public class MenuGUI : MonoBehaviour
         facebookImageRect = new Rect(0, 0, 50, 50);
 
         statsRect = facebookConnectRect;
-        statsRect.width = Screen.width - 2 * whitBoxRectX;
+        statsRect.width = Screen.width - 2 * whiteBoxRectX;
 
         screenScroll.touchRect = new Rect(0, 0, Screen.width, orangeRectHeight);
 
@@ -461,13 +461,13 @@ public class MenuGUI : MonoBehaviour
 
                 GUI.Label(titleRect, StringTable.Get(Strings.TITLE_PAUSE), titleStyle);
 
-                if (GUI.Button(buttonSub1Rect, StringTable.Get(Strings.RESUME), subButtonSytle))
+                if (GUI.Button(buttonSub1Rect, StringTable.Get(Strings.RESUME), subButtonStyle))
                 {
                     Instantiate(soundClickPrefab, Camera.main.transform.position, Camera.main.transform.rotation);
                     ResumeGame();
                 }
 
-                if (GUI.Button(buttonSub2Rect, StringTable.Get(Strings.MAIN_MENU), subButtonSytle))
+                if (GUI.Button(buttonSub2Rect, StringTable.Get(Strings.MAIN_MENU), subButtonStyle))
                 {
                     Instantiate(soundClickPrefab, Camera.main.transform.position, Camera.main.transform.rotation);
                     MainMenu();
@@ -504,13 +504,13 @@ public class MenuGUI : MonoBehaviour
                 GUI.Label(recapRect, StringTable.Get(Strings.YOUR_SCORE), infoStyle);
                 GUI.Label(recapScoreRect, yourScore, scoreStyle);
 
-                if (GUI.Button(buttonSub1Rect, StringTable.Get(Strings.PLAY_AGAIN), subButtonSytle))
+                if (GUI.Button(buttonSub1Rect, StringTable.Get(Strings.PLAY_AGAIN), subButtonStyle))
                 {
                     Instantiate(soundClickPrefab, Camera.main.transform.position, Camera.main.transform.rotation);
                     LoadGame();
                 }
 
-                if (GUI.Button(buttonSub2Rect, StringTable.Get(Strings.MAIN_MENU), subButtonSytle))
+                if (GUI.Button(buttonSub2Rect, StringTable.Get(Strings.MAIN_MENU), subButtonStyle))
                 {
                     Instantiate(soundClickPrefab, Camera.main.transform.position, Camera.main.transform.rotation);
                     MainMenu();
@@ -677,9 +677,9 @@ public class MenuGUI : MonoBehaviour
         int gamesCounterBoxWidthSpace = 5;
         if (scoreToolbarInt == TAB_LOCAL)
         {
-            whitBoxRect.x = Screen.width - whitBoxRect.width - 10;
-            float scrollMaxDX = (LocalLeaderboard.TOP_COUNT + 1)*(whitBoxRect.width + 2) - Screen.width;
-            whitBoxRect.x += localOffsetX;
+            whiteBoxRect.x = Screen.width - whiteBoxRect.width - 10;
+            float scrollMaxDX = (LocalLeaderboard.TOP_COUNT + 1)*(whiteBoxRect.width + 2) - Screen.width;
+            whiteBoxRect.x += localOffsetX;
 
             if (!AssetImport.IsIPad1)
             {
@@ -708,16 +708,16 @@ public class MenuGUI : MonoBehaviour
                 int tStrike = GameModeManager.gameMode == GameModeManager.CLASSIC ? LocalLeaderboard.instance.GetStrikesAt(i) : LocalArcadeLeaderboard.instance.GetStrikesAt(i);
 
                 string tLabel = StringTable.Get(Strings.STAT_STRIKES)+"\n"+tStrike+"\n\n"+StringTable.Get(Strings.LOCAL_SCORE)+"\n\n";
-                GUI.Box(whitBoxRect, tLabel, localWhiteBoxStyle);
-                GUI.Label(whitBoxRect, string.Empty + tScore, localTopScoreStyle);
+                GUI.Box(whiteBoxRect, tLabel, localWhiteBoxStyle);
+                GUI.Label(whiteBoxRect, string.Empty + tScore, localTopScoreStyle);
                 if (i < localMedals.Length && tScore >0)
                 {
                     int medalWidth = localMedals[i].width;
                     int medalHeight = localMedals[i].height;
-                    Rect medalRect = new Rect(whitBoxRect.x + whitBoxRect.width - medalWidth+3, whitBoxRect.y+whitBoxRect.height - medalHeight + 3, medalWidth, medalHeight);
+                    Rect medalRect = new Rect(whiteBoxRect.x + whiteBoxRect.width - medalWidth+3, whiteBoxRect.y+whiteBoxRect.height - medalHeight + 3, medalWidth, medalHeight);
                     GUI.DrawTexture(medalRect, localMedals[i]);
                 }
-                whitBoxRect.x -= whitBoxRect.width + gamesCounterBoxWidthSpace;
+                whiteBoxRect.x -= whiteBoxRect.width + gamesCounterBoxWidthSpace;
             }
         }
         else if (scoreToolbarInt == TAB_STATS)
@@ -818,22 +818,22 @@ public class MenuGUI : MonoBehaviour
 
 
 
-				for (int i = 0, id = ThemeManager.instance.previewImages.Length; i < id; ++i) {
+				for (int i = 0, themeCount = ThemeManager.instance.previewImages.Length; i < themeCount; ++i) {
 					if (i < ThemeManager.instance.previewImages.Length) 
                     {
-						Rect themeRect = new Rect (Screen.width - ThemeManager.instance.previewImages [i].width * (i + 1) - 5 * (i + 1) + themeOffsetX, whitBoxRect.y, ThemeManager.instance.previewImages [i].width, ThemeManager.instance.previewImages [i].height);
+						Rect themeRect = new Rect (Screen.width - ThemeManager.instance.previewImages [i].width * (i + 1) - 5 * (i + 1) + themeOffsetX, whiteBoxRect.y, ThemeManager.instance.previewImages [i].width, ThemeManager.instance.previewImages [i].height);
 						GUI.DrawTexture (themeRect, ThemeManager.instance.previewImages [i]);
 
 
 						bool isLocked = ThemeManager.instance.IsThemeLocked (i);
                         int coins = ThemeManager.instance.themeCoinUnlockFree[i];
-                        bool coinsPurchased = ThemeManager.instance.GetCoinCount() >= coins;
+                        bool canAfford = ThemeManager.instance.GetCoinCount() >= coins;
 
 						if (isLocked) {
 							Rect lockedRect = new Rect (themeRect.x,
 							                           themeRect.y + themeRect.height - themeLockImgUsed.height,
 							                           themeLockImgUsed.width, themeLockImgUsed.height);
-                            if (coinsPurchased)
+                            if (canAfford)
                             {
                                 GUI.DrawTexture(lockedRect, themeLockImgUsed);
                                 GUI.Label(lockedRect, coins + string.Empty, coinText);
@@ -853,7 +853,7 @@ public class MenuGUI : MonoBehaviour
 
 						if (GUI.Button (themeRect, string.Empty, themeStyle)) {
 							if (isLocked) {
-                                if (coinsPurchased)
+                                if (canAfford)
                                 {
                                     Instantiate(soundClickPrefab, Camera.main.transform.position,
 										Camera.main.transform.rotation);
@@ -869,7 +869,7 @@ public class MenuGUI : MonoBehaviour
 							}
 						}
 					} else {
-						Rect themeRect = new Rect (Screen.width - emptyTheme.width * (i + 1) - 5 * (i + 1) + themeOffsetX, whitBoxRect.y, emptyTheme.width, emptyTheme.height);
+						Rect themeRect = new Rect (Screen.width - emptyTheme.width * (i + 1) - 5 * (i + 1) + themeOffsetX, whiteBoxRect.y, emptyTheme.width, emptyTheme.height);
 						GUI.DrawTexture (themeRect, emptyTheme);
 					}
 				}
@@ -1019,7 +1019,7 @@ public class MenuGUI : MonoBehaviour
         buttonStyle.normal.textColor = ThemeManager.instance.themeFontColor[themeIndex];
         settingTextStyle.normal.textColor = ThemeManager.instance.themeFontColor[themeIndex];
         titleStyle.normal.textColor = ThemeManager.instance.themeFontColor[themeIndex];
-        subButtonSytle.normal.textColor = ThemeManager.instance.themeFontColor[themeIndex];
+        subButtonStyle.normal.textColor = ThemeManager.instance.themeFontColor[themeIndex];
 
         moreGamesStyle.normal.background = ThemeManager.instance.themeMoreGameTexture[themeIndex];
 

@@ -16,7 +16,7 @@ public class StringTable
         { Strings.PLAY_AGAIN, "Play Again" },
         { Strings.LOCAL, "Local" },
         { Strings.STATS, "Stats" },
-        { Strings.TAB_STATS, "Themes" },
+        { Strings.TAB_THEMES, "Themes" },
         { Strings.GAME_MODE_CLASSIC, "Classic" },
         { Strings.GAME_MODE_ARCADE, "Arcade" },
         { Strings.WAITING_FOR_SERVER, "Waiting for server..." },

@@ -12,7 +12,7 @@ public class Strings
     public const int PLAY_AGAIN = 8;
     public const int LOCAL = 9;
     public const int STATS = 10;
-    public const int TAB_STATS = 11;
+    public const int TAB_THEMES = 11;
     public const int GAME_MODE_CLASSIC = 12;
     public const int GAME_MODE_ARCADE = 13;
     public const int WAITING_FOR_SERVER = 14;
