@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules that the jobs rest on: saved scores, texts and the high score tables; friend images and game ads.
+// The rules that the game rests on: saved scores, texts and the high score tables; friend images and game ads.
 public class RulesTests : GameTest
 {
     [Fact]
