@@ -49,6 +49,10 @@ public class BowlingTests : GameTest
     {
         Run(SIX, "swipe 100 300 250 300 5", "wait 1");
         Assert.True(BallScreenX() > 180);
+
+        // a swipe still held as the ball leaves the zone is over: the next ball's swipe hooks it its own way
+        Run("wait 8", NONE, "wait 1.2", "swipe 100 300 250 300 150", "wait 6", NONE, "swipe 250 300 100 300 5", "wait 1");
+        Assert.True(BallScreenX() < 160);
     }
 
     [Fact]

@@ -39,6 +39,7 @@ public class BallCurveMouse : MonoBehaviour {
         if (other.gameObject == Ball.instance.gameObject)
         {
             curveActive = false;
+            touchDown = false;
             InGameGUI.instance.BallSpinOver();
         }
     }
