@@ -61,6 +61,30 @@ public class ScoringTests : GameTest
         Assert.Contains("Label (0,104,320,32) \"7\"", Roll(4));
     }
 
+    // The sheet's pixel at x in the tenth frame's row of balls.
+    static Color Sheet(int x)
+    {
+        Texture2D sheet = InGameGUI.instance.scoreBoardTexture;
+        return sheet.GetPixels(x, sheet.height - 47, 1, 1, 0)[0];
+    }
+
+    [Fact]
+    public void TenthFrameSheetMarksAGutterThenTenAsASpareAndAGutterThirdBallAsZero()
+    {
+        // Each font pixel holds its own place, so a sheet pixel tells the letter drawn there: spare (0, 56), zero (0, 72).
+        Texture2D font = InGameGUI.instance.fontTexture;
+        Color[] places = new Color[font.width * font.height];
+        for (int i = 0; i < places.Length; i++) places[i] = new Color(i % font.width, i / font.width, 0);
+        font.SetPixels(0, 0, font.width, font.height, places, 0);
+        Run("click 290 70", "wait 0.1", "click 160 237", "wait 0.1", "click 160 185", "wait 0.1");
+
+        for (int ball = 0; ball < 19; ball++) Roll(0);
+        Roll(10);
+        Roll(0);
+        Assert.Equal(new Color(0, 56, 0), Sheet(560));
+        Assert.Equal(new Color(0, 72, 0), Sheet(580));
+    }
+
     [Fact]
     public void TwelveStrikesMakeAPerfectGame()
     {

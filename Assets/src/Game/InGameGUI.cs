@@ -444,7 +444,7 @@ public class InGameGUI : MonoBehaviour {
             if(GameModeManager.gameMode == GameModeManager.CLASSIC) 
 			    score2 = ScoreManagerClassic.instance.GetScore(i, 1);
             		
-			if(indexPlus == 10 && score2 == 10)
+			if(indexPlus == 10 && score1 == STRIKE_FONT_INDEX && score2 == 10)
 			{
 				score2 = STRIKE_FONT_INDEX;
 			}
@@ -478,7 +478,7 @@ public class InGameGUI : MonoBehaviour {
 				if(score2 != SPARE_FONT_INDEX && score2 != STRIKE_FONT_INDEX && score2 + score3 == 10)
 					score3 = SPARE_FONT_INDEX;
 				
-				if(score3 > 0)
+				if(score3 >= 0)
 				{					
 	                int offset = isHighRes ? 52 : 40;				
 					DrawScoreLetter(i * scoreTile.width + offset, scoreBoardTexture.height - row2Offset, score3);
