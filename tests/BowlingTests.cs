@@ -27,6 +27,7 @@ public class BowlingTests : GameTest
     public void BallIsPickedUpAndRolledIntoThePins()
     {
         Assert.Contains("\"Pick up the ball\"", Shown());
+        Assert.Equal(new Color(66 / 255f, 68 / 255f, 160 / 255f), InGameGUI.instance.textStyle.normal.textColor);
         Host.Pointer(160, 324, true, false);
         Host.Frame();
         Assert.Contains("\"Drag up to roll the ball\"", Shown());

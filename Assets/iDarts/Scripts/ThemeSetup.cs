@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ThemeSetup : MonoBehaviour {
 	public Color baggerFontColor = new Color(255,255,255);
-	public Color hintTextColor = new Color(66,68,160);
+	public Color hintTextColor = new Color(66/255f,68/255f,160/255f);
 	public Material messageMaterial;
 	public Texture2D scoreTile;
 	public Texture2D scoreTileEnd;
