@@ -20,7 +20,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	public static void StopSoundFX(GameObject obj){
-		if(obj.audio && SoundFX())
+		if(obj.audio)
 			obj.audio.Stop();
 	}
 	
