@@ -16,7 +16,8 @@ public class MatchPositionAndDirection : MonoBehaviour {
 	
 	void LateUpdate () {
 		thisTransform.position = targetTransform.position;
-		thisTransform.Rotate ( directionBody.velocity.normalized );
+		if ( directionBody.velocity != Vector3.zero )
+			thisTransform.rotation = Quaternion.LookRotation ( directionBody.velocity );
 	}
 	public void ResetGame ( bool newFrame ) {
 		Vector3 setEuler = thisTransform.eulerAngles;
